@@ -1,0 +1,59 @@
+using ATL;
+
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Selection;
+using MuM;
+
+using System;
+
+using static MuM.Module1;
+using static QuareRia.Module1;
+
+namespace QuareRia.BuildUp
+{
+    [Autodesk.Revit.Attributes.Transaction(Autodesk.Revit.Attributes.TransactionMode.Manual)]
+    [Autodesk.Revit.Attributes.Regeneration(Autodesk.Revit.Attributes.RegenerationOption.Manual)]
+    [Autodesk.Revit.Attributes.Journaling(Autodesk.Revit.Attributes.JournalingMode.NoCommandData)]
+    public partial class AssignData_AT : IExternalCommand, IDisposable
+    {
+        #region Konstruktoren Destruktoren
+
+        /// <summary>
+        /// Manual transaction mode: no transaction is opened by Revit, so any model change must sit
+        /// inside one this command starts.
+        /// </summary>
+        public AssignData_AT()
+        {
+        }
+
+        #region Finalize Methoden
+
+        private void ReleaseResources()
+        {
+        }
+
+        /// <summary>
+        /// Resources are released only for true; false does nothing.
+        /// </summary>
+        protected virtual void Dispose(Boolean A_0)
+        {
+            if (A_0)
+            {
+                ReleaseResources();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+        #endregion Finalize Methoden
+
+        #endregion Konstruktoren Destruktoren
+
+
+    }
+}

@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Events;
+
+partial class SelectionChangeHandler : IDisposable
+{
+    #region properties
+
+    /// <summary>
+    /// Both statics stay null until assigned; selId is reset to null whenever the selection becomes
+    /// empty.
+    /// </summary>
+    public static ICollection<ElementId> Selection = null;
+    public static ElementId selId = null;
+
+    #endregion properties
+
+    #region methods
+
+    /// <summary>
+    /// Runs on every Idling event. An empty selection clears the stored set and resets selId. A new
+    /// selection replaces the stored set and reports its last id.
+    /// </summary>
+    public static void OnIdling(object sender, IdlingEventArgs e)
+    {
+        UIApplication uiApp = null;
+
+        ICollection<ElementId> ids = null;
+        ElementId newId = null;
+        IEnumerator<ElementId> iter = null;
+
+        uiApp = sender as UIApplication;
+
+        ids = uiApp.ActiveUIDocument.Selection.GetElementIds();
+
+        if (ids == null || ids.Count == 0)
+        {
+            Selection.Clear();
+            ElementIdReseted(uiApp);
+            return;
+        }
+
+        // Only the counts are compared, so a different selection of the same size counts as
+        // unchanged.
+        if (ids.Count == Selection.Count)
+            return;
+
+        newId = null;
+
+        Selection.Clear();
+
+        iter = ids.GetEnumerator();
+
+        using (iter)
+        {
+            while (iter.MoveNext())
+            {
+                newId = iter.Current;
+                Selection.Add(newId);
+            }
+        }
+
+        // newId holds the last id enumerated. With three selected elements, the third one is
+        // reported.
+        if (newId != null)
+        {//neues selektiertes element
+            ElementIdAdded(newId, uiApp);
+        }
+    }
+
+    public static void ElementIdReseted(UIApplication app)
+    {
+        selId = null;
+    }
+
+    #region IDisposable
+
+    public EventHandler<IdlingEventArgs> handler;
+    public UIControlledApplication theApp;
+
+    #region Finalize Methoden
+
+    protected virtual void Dispose(bool A_0)
+    {
+        if (A_0)
+        {
+            ReleaseResources();
+        }
+    }
+
+    public void Dispose()
+    {
+        Dispose(true);
+        GC.SuppressFinalize(this);
+    }
+
+    #endregion Finalize Methoden
+
+    #endregion IDisposable
+    #endregion methods
+}
