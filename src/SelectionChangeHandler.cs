@@ -76,10 +76,28 @@ partial class SelectionChangeHandler : IDisposable
         selId = null;
     }
 
+    public static void ElementIdAdded(ElementId id, UIApplication app)
+    {
+        selId = id;
+    }
+
     #region IDisposable
 
     public EventHandler<IdlingEventArgs> handler;
     public UIControlledApplication theApp;
+
+    public SelectionChangeHandler(UIControlledApplication app)
+    {
+        theApp = app;
+        handler = new EventHandler<IdlingEventArgs>(OnIdling);
+        Selection = new List<ElementId>();
+        theApp.Idling += handler;
+    }
+
+    public void ReleaseResources()
+    {
+        theApp.Idling -= handler;
+    }
 
     #region Finalize Methoden
 

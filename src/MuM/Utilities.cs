@@ -1,6 +1,7 @@
 namespace MuM
 {
     using Autodesk.Revit.DB;
+    using Autodesk.Revit.DB.ExtensibleStorage;
 
     using System;
     using System.Collections.Generic;
@@ -93,6 +94,99 @@ namespace MuM
                 return 0;
 
             return ReadConfigurationFromObject(key, ref data, doc.ProjectInformation);
+        }
+
+        /// <summary>
+        /// The add-in's data on an element, kept in extensible storage under the schema of
+        /// GetDataSchemaGUID() in one map field. With saveThis null the stored dictionary is returned,
+        /// empty when there is none; otherwise saveThis is stored, inside the caller's transaction.
+        /// </summary>
+        public static IDictionary<string, string> GetDataDictionary(Autodesk.Revit.DB.Element ele, IDictionary<string, string> saveThis)
+        {
+            Schema schema = null;
+            SchemaBuilder builder = null;
+            Entity entity = null;
+
+            if (ele == null)
+                return null;
+
+            schema = Schema.Lookup(GetDataSchemaGUID());
+            if (schema == null)
+            {
+                builder = new SchemaBuilder(GetDataSchemaGUID());
+                builder.SetSchemaName("BuildUpData");
+                builder.AddMapField("Data", typeof(string), typeof(string));
+                schema = builder.Finish();
+            }
+
+            if (saveThis == null)
+            {
+                entity = ele.GetEntity(schema);
+                if (entity.IsValid())
+                    return entity.Get<IDictionary<string, string>>("Data");
+
+                return new Dictionary<string, string>();
+            }
+
+            entity = new Entity(schema);
+            entity.Set<IDictionary<string, string>>("Data", saveThis);
+            ele.SetEntity(entity);
+            return saveThis;
+        }
+
+        public static unsafe int WriteConfigurationToDrawing(CCfgReader* cfg, Document doc)
+        {
+            if (doc == null)
+                return 0;
+
+            return WriteConfigurationToObject(cfg, doc.ProjectInformation);
+        }
+
+        public static unsafe int WriteConfigurationToObject(CCfgReader* cfg, Autodesk.Revit.DB.Element ele)
+        {
+            IDictionary<string, string> data = null;
+            int num = 0;
+
+            data = GetDataDictionary(ele);
+            if (data == null)
+                return 0;
+
+            foreach (KeyValuePair<string, string> pair in cfg->Values)
+            {
+                data[pair.Key] = pair.Value;
+                num++;
+            }
+            GetDataDictionary(ele, data);
+            return num;
+        }
+
+        public static unsafe Int32 WriteConfigurationToObject(char* key, char* data, Autodesk.Revit.DB.Element ele)
+        {
+            IDictionary<string, string> values = null;
+
+            values = GetDataDictionary(ele);
+            if (values == null)
+                return 0;
+
+            values[Module1.mSTR(key)] = Module1.mSTR(data);
+            GetDataDictionary(ele, values);
+            return 1;
+        }
+
+        /// <summary>
+        /// A key that is there sets data and returns 1; otherwise 0, with data as it was.
+        /// </summary>
+        public static unsafe Int32 ReadConfigurationFromObject(char* key, ref string data, Autodesk.Revit.DB.Element ele)
+        {
+            IDictionary<string, string> values = null;
+            string value = null;
+
+            values = GetDataDictionary(ele);
+            if (values == null || !values.TryGetValue(Module1.mSTR(key), out value))
+                return 0;
+
+            data = value;
+            return 1;
         }
     }
 }

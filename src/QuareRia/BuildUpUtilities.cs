@@ -6,6 +6,7 @@ using MuM;
 using Selector;
 
 using System;
+using System.Collections.Generic;
 
 using static MuM.Module1;
 
@@ -40,6 +41,71 @@ namespace QuareRia
             return GetUsedBuildInParanmeters(doc, ids, names, BuiltInParameterGroup.INVALID);
         }
 
+        public static unsafe Boolean GetBuildInParanmeters(Document doc, CStringArray* ids, CStringArray* names, BuiltInParameterGroup group)
+        {
+            return GetBuildInParanmeters(doc.ProjectInformation, ids, names, group);
+        }
+
+        /// <summary>
+        /// Each built-in parameter of e, of the group unless it is INVALID: its number into ids, its
+        /// name into names. Returns whether one was found.
+        /// </summary>
+        public static unsafe Boolean GetBuildInParanmeters(Autodesk.Revit.DB.Element e, CStringArray* ids, CStringArray* names, BuiltInParameterGroup group)
+        {
+            Boolean found = false;
+
+            foreach (Parameter param in e.Parameters)
+            {
+                if (!IsBuildInParameter(param, group))
+                    continue;
+
+                ids->Add(((Int32)((InternalDefinition)param.Definition).BuiltInParameter).ToString());
+                names->Add(param.Definition.Name);
+                found = true;
+            }
+            return found;
+        }
+
+        /// <summary>
+        /// The built-in parameters, by the rule of GetBuildInParanmeters, that have a value on at
+        /// least one element of the document, each once.
+        /// </summary>
+        public static unsafe Boolean GetUsedBuildInParanmeters(Document doc, CStringArray* ids, CStringArray* names, BuiltInParameterGroup group)
+        {
+            HashSet<BuiltInParameter> used = null;
+            BuiltInParameter id = BuiltInParameter.INVALID;
+
+            used = new HashSet<BuiltInParameter>();
+
+            foreach (Autodesk.Revit.DB.Element e in new FilteredElementCollector(doc))
+            {
+                foreach (Parameter param in e.Parameters)
+                {
+                    if (!param.HasValue || !IsBuildInParameter(param, group))
+                        continue;
+
+                    id = ((InternalDefinition)param.Definition).BuiltInParameter;
+                    if (!used.Add(id))
+                        continue;
+
+                    ids->Add(((Int32)id).ToString());
+                    names->Add(param.Definition.Name);
+                }
+            }
+            return used.Count > 0;
+        }
+
+        private static Boolean IsBuildInParameter(Parameter param, BuiltInParameterGroup group)
+        {
+            InternalDefinition definition = null;
+
+            definition = param.Definition as InternalDefinition;
+            if (definition == null || definition.BuiltInParameter == BuiltInParameter.INVALID)
+                return false;
+
+            return group == BuiltInParameterGroup.INVALID || definition.ParameterGroup == group;
+        }
+
         #endregion BuiltIn Paramters
 
         #region Helper functions
@@ -65,6 +131,24 @@ namespace QuareRia
             }
 
             return GetTypeParameter(e, mSTR(name), ref foundedInType);
+        }
+
+        public static Parameter GetParameter(String name, Autodesk.Revit.DB.Element e)
+        {
+            return e.LookupParameter(name);
+        }
+
+        public static Parameter GetTypeParameter(Autodesk.Revit.DB.Element e, String name, ref Autodesk.Revit.DB.ElementType foundedInType)
+        {
+            Autodesk.Revit.DB.ElementType type = null;
+            Parameter param = null;
+
+            type = e.Document.GetElement(e.GetTypeId()) as Autodesk.Revit.DB.ElementType;
+            if (type != null)
+                param = type.LookupParameter(name);
+
+            foundedInType = param == null ? null : type;
+            return param;
         }
 
         #endregion Helper functions

@@ -1,3 +1,4 @@
+using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.UI;
@@ -55,6 +56,62 @@ namespace QuareRia.BuildUp
 
         #endregion Konstruktoren Destruktoren
 
+        #region Starten Beenden
+
+        public Result OnStartup(UIControlledApplication application)
+        {
+            RibbonPanel panel = null;
+            String assemblyPath = null;
+            Type[] commands = null;
+            ControlledApplication controlled = null;
+
+            LoadAdditinalDLLs();
+
+            panel = GetRibbonPanel("QuareRia", "BuildUp", application);
+            assemblyPath = typeof(App).Assembly.Location;
+            commands = new Type[] { typeof(AssignData), typeof(AssignData_AT), typeof(AssignData_CH), typeof(AssignData_DE),
+                typeof(ShowAssignedData), typeof(RemoveData), typeof(Update), typeof(BuildUpConstruction1),
+                typeof(BuildUpConstruction2), typeof(AlvaVel), typeof(GarraVia), typeof(Hilfe) };
+
+            foreach (Type command in commands)
+            {
+                panel.AddItem(new PushButtonData(command.Name, command.Name, assemblyPath, command.FullName));
+            }
+
+            controlled = application.ControlledApplication;
+            controlled.DocumentOpened += ControlledApplication_DocumentOpened;
+            controlled.DocumentCreated += ControlledApplication_DocumentCreated;
+            controlled.DocumentPrinting += ControlledApplication_DocumentPrinting;
+            controlled.DocumentSaving += ControlledApplication_DocumentSaving;
+            controlled.DocumentSavingAs += ControlledApplication_DocumentSavingAs;
+            controlled.DocumentSynchronizingWithCentral += ControlledApplication_DocumentSynchronizingWithCentral;
+            controlled.FileExporting += ControlledApplication_FileExporting;
+            controlled.FileExported += ControlledApplication_FileExported;
+
+            selChangeHandler = new SelectionChangeHandler(application);
+            return Result.Succeeded;
+        }
+
+        public Result OnShutdown(UIControlledApplication application)
+        {
+            ControlledApplication controlled = null;
+
+            controlled = application.ControlledApplication;
+            controlled.DocumentOpened -= ControlledApplication_DocumentOpened;
+            controlled.DocumentCreated -= ControlledApplication_DocumentCreated;
+            controlled.DocumentPrinting -= ControlledApplication_DocumentPrinting;
+            controlled.DocumentSaving -= ControlledApplication_DocumentSaving;
+            controlled.DocumentSavingAs -= ControlledApplication_DocumentSavingAs;
+            controlled.DocumentSynchronizingWithCentral -= ControlledApplication_DocumentSynchronizingWithCentral;
+            controlled.FileExporting -= ControlledApplication_FileExporting;
+            controlled.FileExported -= ControlledApplication_FileExported;
+
+            selChangeHandler.Dispose();
+            return Result.Succeeded;
+        }
+
+        #endregion Starten Beenden
+
 
         #region Misc
 
@@ -67,6 +124,45 @@ namespace QuareRia.BuildUp
         public static RibbonPanel GetRibbonPanel(string tabName, string panelName, UIControlledApplication application)
         {
             return GetRibbonPanel(tabName, panelName, application, true);
+        }
+
+        /// <summary>
+        /// True when the tab exists; a missing tab is created when create is true, and then true is
+        /// returned.
+        /// </summary>
+        public static Boolean IsTabDefined(String tabName, UIControlledApplication application, Boolean create)
+        {
+            try
+            {
+                application.GetRibbonPanels(tabName);
+                return true;
+            }
+            catch (Autodesk.Revit.Exceptions.ArgumentException)
+            {
+                if (!create)
+                    return false;
+
+                application.CreateRibbonTab(tabName);
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// The tab's panel of that name; a missing one is created with its tab when create is true,
+        /// else null is returned.
+        /// </summary>
+        public static RibbonPanel GetRibbonPanel(String tabName, String panelName, UIControlledApplication application, Boolean create)
+        {
+            if (!IsTabDefined(tabName, application, create))
+                return null;
+
+            foreach (RibbonPanel panel in application.GetRibbonPanels(tabName))
+            {
+                if (panel.Name == panelName)
+                    return panel;
+            }
+
+            return create ? application.CreateRibbonPanel(tabName, panelName) : null;
         }
 
         /// <summary>

@@ -7,6 +7,7 @@ using Autodesk.Revit.UI.Selection;
 using MuM;
 
 using System;
+using System.IO;
 using System.Windows;
 
 using static MuM.Module1;
@@ -54,5 +55,36 @@ namespace QuareRia.BuildUp
         #endregion Finalize Methoden
 
         #endregion Konstruktoren Destruktoren
+
+        #region Ausführen
+
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            return AssignFromFile(commandData, ref message, "AssignData.cfg");
+        }
+
+        /// <summary>
+        /// Writes the key=value lines of the file beside the add-in onto each selected element, in a
+        /// transaction named after the file.
+        /// </summary>
+        public static unsafe Result AssignFromFile(ExternalCommandData commandData, ref string message, String fileName)
+        {
+            String path = null;
+            CCfgReader cfg = new CCfgReader();
+            CCfgReader* values = null;
+
+            path = Path.Combine(Path.GetDirectoryName(typeof(AssignData).Assembly.Location), fileName);
+            if (cfg.Read(path) == 0)
+            {
+                message = "Die Datei " + path + " fehlt oder ist leer.";
+                return Result.Failed;
+            }
+
+            values = &cfg;
+            return ChangeSelectedElements(commandData, ref message, Path.GetFileNameWithoutExtension(fileName),
+                element => Utilities.WriteConfiguration(values, element));
+        }
+
+        #endregion Ausführen
     }
 }

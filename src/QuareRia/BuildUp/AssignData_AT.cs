@@ -54,6 +54,15 @@ namespace QuareRia.BuildUp
 
         #endregion Konstruktoren Destruktoren
 
+        #region Ausführen
+
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            return AssignData.AssignFromFile(commandData, ref message, "AssignData_AT.cfg");
+        }
+
+        #endregion Ausführen
+
 
     }
 }

@@ -53,5 +53,14 @@ namespace QuareRia.BuildUp
         #endregion Finalize Methoden
 
         #endregion Konstruktoren Destruktoren
+
+        #region Ausführen
+
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            return AssignData.AssignFromFile(commandData, ref message, "AssignData_DE.cfg");
+        }
+
+        #endregion Ausführen
     }
 }

@@ -57,5 +57,21 @@ namespace QuareRia.BuildUp
         #endregion Finalize Methoden
 
         #endregion Konstruktoren Destruktoren
+
+        #region Ausführen
+
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            ElementType type = null;
+
+            return ChangeSelectedElements(commandData, ref message, "BuildUpConstruction2", element =>
+            {
+                type = element.Document.GetElement(element.GetTypeId()) as ElementType;
+                if (type != null)
+                    BuildUpConstruction1.AddConstructionData(type, element);
+            });
+        }
+
+        #endregion Ausführen
     }
 }

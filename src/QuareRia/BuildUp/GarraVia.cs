@@ -5,6 +5,7 @@ using MuM;
 using Autodesk.Revit.UI.Selection;
 
 using System;
+using System.Collections.Generic;
 
 namespace QuareRia.BuildUp
 {
@@ -52,5 +53,40 @@ namespace QuareRia.BuildUp
         #endregion Finalize Methoden
 
         #endregion Konstruktoren Destruktoren
+
+        #region Ausführen
+
+        /// <summary>
+        /// The data of the first selected element replaces that of every other selected element.
+        /// </summary>
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            IList<Element> selected = null;
+            IDictionary<String, String> data = null;
+            Transaction trans = null;
+            Int32 i = 0;
+
+            selected = Module1.GetSelectedElements(commandData);
+            if (selected.Count < 2)
+            {
+                message = "Mindestens zwei Elemente auswählen.";
+                return Result.Failed;
+            }
+
+            data = Utilities.GetDataDictionary(selected[0]);
+            trans = new Transaction(commandData.Application.ActiveUIDocument.Document, "GarraVia");
+            using (trans)
+            {
+                trans.Start();
+                for (i = 1; i < selected.Count; i++)
+                {
+                    Utilities.GetDataDictionary(selected[i], data);
+                }
+                trans.Commit();
+            }
+            return Result.Succeeded;
+        }
+
+        #endregion Ausführen
     }
 }

@@ -6,6 +6,7 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 
 using System;
+using System.IO;
 
 using static MuM.Module1;
 using static MuM.BuildUp.Module1;
@@ -56,5 +57,24 @@ namespace QuareRia.BuildUp
         #endregion Finalize Methoden
 
         #endregion Konstruktoren Destruktoren
+
+        #region Ausführen
+
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            String path = null;
+
+            path = Path.Combine(Path.GetDirectoryName(typeof(Hilfe).Assembly.Location), "Hilfe.txt");
+            if (!File.Exists(path))
+            {
+                message = "Die Datei " + path + " fehlt.";
+                return Result.Failed;
+            }
+
+            TaskDialog.Show("Hilfe", File.ReadAllText(path));
+            return Result.Succeeded;
+        }
+
+        #endregion Ausführen
     }
 }

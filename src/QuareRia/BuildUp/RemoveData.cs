@@ -7,6 +7,7 @@ using Autodesk.Revit.UI.Selection;
 
 using MuM;
 using System;
+using System.Collections.Generic;
 
 namespace QuareRia.BuildUp
 {
@@ -54,5 +55,15 @@ namespace QuareRia.BuildUp
         #endregion Finalize Methoden
 
         #endregion Konstruktoren Destruktoren
+
+        #region Ausführen
+
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            return Module1.ChangeSelectedElements(commandData, ref message, "RemoveData",
+                element => Utilities.GetDataDictionary(element, new Dictionary<String, String>()));
+        }
+
+        #endregion Ausführen
     }
 }

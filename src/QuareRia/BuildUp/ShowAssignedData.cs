@@ -7,6 +7,7 @@ using Autodesk.Revit.UI.Selection;
 using MuM;
 
 using System;
+using System.Collections.Generic;
 
 using static MuM.Module1;
 using static QuareRia.Module1;
@@ -59,6 +60,41 @@ namespace QuareRia.BuildUp
         #endregion Finalize Methoden
 
         #endregion Konstruktoren Destruktoren
+
+        #region Ausführen
+
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            IList<Element> selected = null;
+            IDictionary<String, String> data = null;
+            String text = null;
+
+            selected = GetSelectedElements(commandData);
+            if (selected.Count == 0)
+            {
+                message = "Keine Elemente ausgewählt.";
+                return Result.Failed;
+            }
+
+            text = "";
+            foreach (Element element in selected)
+            {
+                text += element.Name + " (" + element.Id.IntegerValue + ")\n";
+                data = Utilities.GetDataDictionary(element);
+                if (data.Count == 0)
+                    text += "    keine Daten\n";
+
+                foreach (KeyValuePair<String, String> pair in data)
+                {
+                    text += "    " + pair.Key + " = " + pair.Value + "\n";
+                }
+            }
+
+            TaskDialog.Show("Zugewiesene Daten", text);
+            return Result.Succeeded;
+        }
+
+        #endregion Ausführen
 
         #endregion Class Implementation
 

@@ -4,6 +4,7 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 
 using System;
+using System.Collections.Generic;
 
 
 using static MuM.Module1;
@@ -54,5 +55,32 @@ namespace QuareRia.BuildUp
         #endregion Finalize Methoden
 
         #endregion Konstruktoren Destruktoren
+
+        #region Ausführen
+
+        /// <summary>
+        /// Sets each parameter of the element, else of its type, that is named by a key of the
+        /// element's data and is not read-only, to the key's value.
+        /// </summary>
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            Parameter param = null;
+            ElementType type = null;
+
+            return Module1.ChangeSelectedElements(commandData, ref message, "Update", element =>
+            {
+                foreach (KeyValuePair<String, String> pair in MuM.Utilities.GetDataDictionary(element))
+                {
+                    param = BuildUpUtilities.GetParameter(pair.Key, element);
+                    if (param == null)
+                        param = BuildUpUtilities.GetTypeParameter(element, pair.Key, ref type);
+
+                    if (param != null && !param.IsReadOnly)
+                        param.Set(pair.Value);
+                }
+            });
+        }
+
+        #endregion Ausführen
     }
 }
