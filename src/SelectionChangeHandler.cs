@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -34,7 +35,7 @@ partial class SelectionChangeHandler : IDisposable
 
         uiApp = sender as UIApplication;
 
-        ids = uiApp.ActiveUIDocument.Selection.GetElementIds();
+        ids = uiApp.ActiveUIDocument?.Selection.GetElementIds();
 
         if (ids == null || ids.Count == 0)
         {
@@ -43,9 +44,7 @@ partial class SelectionChangeHandler : IDisposable
             return;
         }
 
-        // Only the counts are compared, so a different selection of the same size counts as
-        // unchanged.
-        if (ids.Count == Selection.Count)
+        if (ids.Count == Selection.Count && ids.All(Selection.Contains))
             return;
 
         newId = null;

@@ -10,10 +10,7 @@ namespace Autodesk.Revit.DB;
 public enum BuiltInParameter { INVALID = -1, ALL_MODEL_MARK, FUNCTION_PARAM, WALL_ATTR_WIDTH_PARAM, WALL_TOP_EXTENSION_DIST_PARAM }
 public enum BuiltInParameterGroup { INVALID = -1, PG_CONSTRUCTION, PG_IDENTITY_DATA }
 
-public class ElementId(Int32 id)
-{
-    public Int32 IntegerValue { get; } = id;
-}
+public record ElementId(Int32 IntegerValue);
 
 public class ElementSet { }
 

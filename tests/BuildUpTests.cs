@@ -239,6 +239,13 @@ public class StartTests
     {
         host.Select(3, 4);
         Assert.Equal((4, 2), (SelectionChangeHandler.selId.IntegerValue, SelectionChangeHandler.Selection.Count));
+        host.Select(3);
+        host.Select(4);
+        Assert.Equal(4, SelectionChangeHandler.selId.IntegerValue);
+        host.UIApplication.ActiveUIDocument = null;
+        host.Application.RaiseIdling();
+        Assert.Null(SelectionChangeHandler.selId);
+        host.UIApplication.ActiveUIDocument = new UIDocument(host.Document);
         host.Select();
         Assert.Null(SelectionChangeHandler.selId);
         Assert.Empty(SelectionChangeHandler.Selection);
