@@ -100,9 +100,9 @@ partial class SelectionChangeHandler : IDisposable
 
     #region Finalize Methoden
 
-    protected virtual void Dispose(bool A_0)
+    protected virtual void Dispose(bool disposing)
     {
-        if (A_0)
+        if (disposing)
         {
             ReleaseResources();
         }

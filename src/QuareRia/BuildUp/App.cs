@@ -37,9 +37,9 @@ namespace QuareRia.BuildUp
         {
         }
 
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 ReleaseResources();
             }

@@ -37,9 +37,9 @@ namespace QuareRia.BuildUp
         /// <summary>
         /// Only a true argument releases resources; false leaves everything as it is.
         /// </summary>
-        protected virtual void Dispose(Boolean A_0)
+        protected virtual void Dispose(Boolean disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 ReleaseResources();
             }

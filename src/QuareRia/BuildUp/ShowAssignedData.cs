@@ -43,9 +43,9 @@ namespace QuareRia.BuildUp
         /// <summary>
         /// Only the true path releases resources; false returns without doing anything.
         /// </summary>
-        protected virtual void Dispose(Boolean A_0)
+        protected virtual void Dispose(Boolean disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 ReleaseResources();
             }

@@ -39,9 +39,9 @@ namespace QuareRia.BuildUp
         /// <summary>
         /// Resources are released only for true; false does nothing.
         /// </summary>
-        protected virtual void Dispose(Boolean A_0)
+        protected virtual void Dispose(Boolean disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 ReleaseResources();
             }
