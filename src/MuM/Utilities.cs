@@ -49,17 +49,10 @@ namespace MuM
         /// </summary>
         public static unsafe int WriteConfiguration(CCfgReader* cfg, Document doc)
         {
-            int num;
-            int num1 = 0;
             if (doc == null || cfg == null)
-            {
-                num = num1;
-            }
-            else
-            {
-                num = Utilities.WriteConfigurationToDrawing(cfg, doc);
-            }
-            return num;
+                return 0;
+
+            return WriteConfigurationToDrawing(cfg, doc);
         }
 
         public static unsafe Int32 WriteConfigurationToDrawing(char* key, char* data, Document doc)
@@ -72,17 +65,10 @@ namespace MuM
 
         public static unsafe int WriteConfiguration(CCfgReader* cfg, Autodesk.Revit.DB.Element ele)
         {
-            int num;
-            int num1 = 0;
             if (ele == null || cfg == null)
-            {
-                num = num1;
-            }
-            else
-            {
-                num = Utilities.WriteConfigurationToObject(cfg, ele);
-            }
-            return num;
+                return 0;
+
+            return WriteConfigurationToObject(cfg, ele);
         }
 
         /// <summary>
